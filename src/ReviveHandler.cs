@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class ReviveHandler : MonoBehaviour {
+
+	private static ReviveHandler _instance = null;
+	
+	public static ReviveHandler Instance {
+		get {
+			if(_instance == null)
+			{
+				_instance = FindObjectOfType(typeof(ReviveHandler)) as ReviveHandler;
+			}
+			if (_instance == null)
+				Debug.LogError("ReviveHandler instance not found");
+			
+			return _instance;
+		}
+	}
+
+
+	// Use this for initialization
+	void Awake () {
+		DeathScript.OnDeath+=new System.Action(DeathScript_OnDeath);
+	}
+	
+	void DeathScript_OnDeath ()
+	{
+	
+	}
+
+	internal void Revive ()
+	{
+		VideoCompleted();
+	}
+
+	/// <summary>
+	/// Spawner and player are reinitialised before the game resumes.
+	/// </summary>
+	private void VideoCompleted ()
+	{
+		SpawnerScript.Instance.Init();
+		PlayerScript.Instance.Init ();
+		GameManager.Instance.ResumeGame();
+	}
+
+	/// <summary>
+	/// Resumes the game first, then the player dies because the revive was declined.
+	/// </summary>
+	internal void ReviveCanceled ()
+	{
+		GameManager.Instance.ResumeGame ();
+		PlayerScript.Instance.Die ();
+	}
+}
