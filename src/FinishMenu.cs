@@ -36,10 +36,10 @@ public class FinishMenu : Menu
 
 		if (BestScoreText != null)
 		{
-			// Overwritten just below: Classic shows BestScore, other modes show
+			// Overwritten just below: Arcade shows BestScore, other modes show
 			// BestChallengeScore.
 			BestScoreText.text = GameDataManager.Instance.BestScore.ToString ();
-			if (GameManager.Instance.Mode == GameManager.GameMode.Classic)
+			if (GameManager.Instance.Mode == GameManager.GameMode.Arcade)
 				BestScoreText.text = GameDataManager.Instance.BestScore.ToString ();
 			else
 				BestScoreText.text = GameDataManager.Instance.BestChallengeScore.ToString ();

@@ -168,13 +168,15 @@ public class GameManager : StateImplementor
         Score = 0;
         PlayerScript.Instance.Init();
         SpawnerScript.Instance.Init();
-        LevelsManager.Instance.Reset();
+        // Challenge keeps the level that StartGame has just set.
+        if (Mode == GameMode.Arcade)
+            LevelsManager.Instance.Reset();
 
     }
     void GameStarted_Update()
     {
         // Started lasts a single update. Its Begin callback has already reset the score, player,
-        // spawner and levels.
+        // spawner and, in Arcade, the levels.
         UpdateState(GamePlaying);
 
     }

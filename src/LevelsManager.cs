@@ -78,6 +78,7 @@ public class LevelsManager : MonoBehaviour {
 			{
 				Debug.Log("Level Upgraded: " + tempLevel.LevelID);
 				CurrentLevel = tempLevel;
+				GameDataManager.Instance.HighestLevelAchieved = tempLevel.LevelID;
 			}
 		}
 	}

@@ -25,7 +25,23 @@ public class ReviveHandler : MonoBehaviour {
 	
 	void DeathScript_OnDeath ()
 	{
-	
+		// The game stands still while the player chooses.
+		GameManager.Instance.PauseGame();
+		MobileNativeDialog dialog = new MobileNativeDialog("Revive", "Continue this game?");
+		dialog.OnComplete += OnReviveDialogClose;
+	}
+
+	void OnReviveDialogClose (MNDialogResult result)
+	{
+		switch (result)
+		{
+			case MNDialogResult.YES:
+				Revive();
+				break;
+			case MNDialogResult.NO:
+				ReviveCanceled();
+				break;
+		}
 	}
 
 	internal void Revive ()

@@ -513,9 +513,9 @@ public static SoundsManager Instance
 	void HandleOnMenuStateChanged (MenuStates newMenuState)
 	{
 		switch (newMenuState) {
-		// HUD plays track 1 in Classic and track 4 in any other mode. FinishMenu silences music.
+		// HUD plays track 1 in Arcade and track 4 in any other mode. FinishMenu silences music.
 		case MenuStates.HUDMenu:
-			if(GameManager.Instance.Mode == GameManager.GameMode.Classic)
+			if(GameManager.Instance.Mode == GameManager.GameMode.Arcade)
 				PlayBackgroundMusic (BGSoundEnum.InGameBGSound1,true);
 			else
 				PlayBackgroundMusic (BGSoundEnum.InGameBGSound4,true);
