@@ -98,7 +98,7 @@ public class FinishMenu : Menu
 		SoundsManager.Instance.SetSFXVolume(val);
 	}
 
-	void FixedUpdate()
+	public override void Update()
 	{
 		if (Input.GetKeyUp (KeyCode.Escape)) {
 			EscapeKeyPressed();

@@ -281,6 +281,11 @@ public class GameManager : StateImplementor
 
     }
 
+    void OnDestroy()
+    {
+        LevelsManager.OnLevelUpdated -= HandleOnLevelUpdated;
+    }
+
     void HandleOnLevelUpdated (int newLevel)
     {
         // The player starts moving only from level 4 onward.

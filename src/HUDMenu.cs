@@ -135,9 +135,6 @@ public class HUDMenu : Menu
 	public override void Update()
 	{
 		base.Update();
-	}
-	void FixedUpdate()
-	{
 		// The escape check is skipped while paused, so an open dialog cannot spawn another.
 		if (Time.timeScale != 0 && Input.GetKeyUp(KeyCode.Escape))
 		{

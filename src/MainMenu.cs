@@ -79,7 +79,7 @@ public class MainMenu : Menu
 		Social.ShowAchievementsUI();
 	}
 
-	void FixedUpdate()
+	public override void Update()
 	{
 		if (Time.timeScale != 0 && Input.GetKeyUp(KeyCode.Escape))
 		{
@@ -89,7 +89,7 @@ public class MainMenu : Menu
 
 	void EscapeKeyPressed()
 	{
-		// A timeScale of 0 also stops FixedUpdate, so no second dialog opens while this one is up.
+		// A timeScale of 0 skips the escape check in Update, so no second dialog opens while this one is up.
 		Time.timeScale = 0;
 		MobileNativeDialog dialog = new MobileNativeDialog("Exit Game", "Do you really want to Quit?");
 		dialog.OnComplete += OnExitGameDialogClose;

@@ -41,6 +41,12 @@ public class PlayerScript : MonoBehaviour
 		InputManager.OnInputStateUpdateEvent += HandleOnInputStateUpdateEvent;
 	}
 
+	void OnDestroy()
+	{
+		GameManager.OnGameStateChanged -= HandleOnGameStateChanged;
+		InputManager.OnInputStateUpdateEvent -= HandleOnInputStateUpdateEvent;
+	}
+
 	void HandleOnGameStateChanged(GameManager.GameState state)
 	{
 		gamePlaying = state == GameManager.GameState.GamePlaying;

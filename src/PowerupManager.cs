@@ -25,6 +25,11 @@ public class PowerupManager : MonoBehaviour {
 		Powerup.PickUp += new System.Action<PUType>(Powerup_PickUp);
 	}
 
+	void OnDestroy ()
+	{
+		Powerup.PickUp -= new System.Action<PUType>(Powerup_PickUp);
+	}
+
 	void Powerup_PickUp (PUType type)
 	{
 		switch (type) {

@@ -22,6 +22,11 @@ public class ReviveHandler : MonoBehaviour {
 	void Awake () {
 		DeathScript.OnDeath+=new System.Action(DeathScript_OnDeath);
 	}
+
+	void OnDestroy ()
+	{
+		DeathScript.OnDeath-=new System.Action(DeathScript_OnDeath);
+	}
 	
 	void DeathScript_OnDeath ()
 	{

@@ -243,8 +243,8 @@ public static SoundsManager Instance
 	// Update is called once per frame
 	void Update ()
 	{
-		// Fades out whichever of sources 0 and 1 is not current, at the same rate. If that source
-		// has already stopped, its volume is reset to musicVolume for its next use.
+		// Fades out whichever of sources 0 and 1 is not current, at the same rate, and stops it at
+		// 0. If that source has already stopped, its volume is reset to musicVolume for its next use.
 		if (fadePlaySound)
 		{
 			if (currentAudioSourceIndex == 0)
@@ -254,7 +254,10 @@ public static SoundsManager Instance
 					allAudioSources[1].volume -= Time.deltaTime;
 					
 					if (allAudioSources[1].volume <= 0)
+					{
+						allAudioSources[1].Stop ();
 						fadePlaySound = false;
+					}
 				}
 				else
 				{
@@ -270,7 +273,10 @@ public static SoundsManager Instance
 					allAudioSources[0].volume -= Time.deltaTime;
 					
 					if (allAudioSources[0].volume <= 0)
+					{
+						allAudioSources[0].Stop ();
 						fadePlaySound = false;
+					}
 				}
 				else
 				{
@@ -312,7 +318,7 @@ public static SoundsManager Instance
 	public void PlayAllSounds()
 	{
 		for (int i=0;i<allAudioSources.Length;i++)
-			allAudioSources[i].Play();
+			allAudioSources[i].UnPause();
 	}
 
 	/// <summary>
@@ -454,7 +460,7 @@ public static SoundsManager Instance
 				source.Stop();
 				if (stopFirstFindOnly)
 				{
-					StopCoroutine ("RepeatingSound");
+					StopAllCoroutines ();
 					break;
 				}
 			}
@@ -496,6 +502,12 @@ public static SoundsManager Instance
 		MenuManager.OnMenuStateChanged += new Action<MenuStates>(HandleOnMenuStateChanged);
 
 		LevelsManager.OnLevelUpdated+=new Action<int>(LevelsManager_OnLevelUpdated);
+	}
+
+	void OnDisable ()
+	{
+		MenuManager.OnMenuStateChanged -= new Action<MenuStates>(HandleOnMenuStateChanged);
+		LevelsManager.OnLevelUpdated -= new Action<int>(LevelsManager_OnLevelUpdated);
 	}
 
 	void LevelsManager_OnLevelUpdated (int levelID)

@@ -202,10 +202,10 @@ public class GameTests
 	[Fact]
 	public void MusicCrossfadesPausesAndStops()
 	{
-		string output = Run(Arcade + Fire + Hits(1) + "hit Bullet Wall\nkey Escape\nno\n" + EndGame);
-		Ordered(output, "[Audio] play MenuBGSound", "[Audio] play InGameBGSound1", "[Audio] play BulletFire", "[Audio] play BulletTargetHit", "[Audio] play BulletWallHit", "[Audio] play BulletDestroy",
+		string output = Run(Arcade + "wait 1\n" + Fire + Hits(1) + "hit Bullet Wall\nkey Escape\nno\n" + EndGame);
+		// The menu music fades out after the new track starts, then stops.
+		Ordered(output, "[Audio] play MenuBGSound", "[Audio] play InGameBGSound1", "> wait 1\n[Audio] stop MenuBGSound", "[Audio] play BulletFire", "[Audio] play BulletTargetHit", "[Audio] play BulletWallHit", "[Audio] play BulletDestroy",
 			"[Audio] pause InGameBGSound1", "> no", "[Audio] play InGameBGSound1", "> yes", "[Audio] stop InGameBGSound1", "FinishMenu shown");
-		Assert.DoesNotContain("stop MenuBGSound", output);
 	}
 
 	[Fact]

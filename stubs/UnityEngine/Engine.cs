@@ -114,9 +114,9 @@ namespace UnityEngine
 			After(wait == null ? 0 : wait.seconds, owner, () => Step(owner, routine), routine);
 		}
 
-		internal static void StopCoroutines(GameObject go, string name)
+		internal static void StopCoroutines(GameObject go, MonoBehaviour owner)
 		{
-			timers.RemoveAll(t => t.routine != null && t.owner.gameObject == go && (name == null || t.routine.GetType().Name.Contains("<" + name + ">")));
+			timers.RemoveAll(t => t.routine != null && t.owner.gameObject == go && (owner == null || t.owner == owner));
 		}
 
 		internal static void Activated(GameObject go, bool active)

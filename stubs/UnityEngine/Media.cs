@@ -32,7 +32,7 @@ namespace UnityEngine
 		public bool loop;
 		public bool playOnAwake = true;
 		public float volume = 1;
-		bool playing;
+		bool playing, paused;
 		double endsAt;
 
 		/// <summary>Replacing the clip stops the one that plays.</summary>
@@ -60,7 +60,16 @@ namespace UnityEngine
 
 		public void Pause()
 		{
+			bool was = isPlaying;
 			Change(false, "pause");
+			paused = was;
+		}
+
+		/// <summary>Resumes a paused clip only; a stopped or finished one stays silent.</summary>
+		public void UnPause()
+		{
+			if (paused)
+				Play();
 		}
 
 		public void Stop()
@@ -73,6 +82,7 @@ namespace UnityEngine
 			if (clip == null)
 				return;
 			playing = play;
+			paused = false;
 			endsAt = Engine.clock + clip.length;
 			Console.WriteLine("[Audio] " + what + " " + clip.name);
 		}

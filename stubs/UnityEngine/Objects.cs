@@ -227,9 +227,9 @@ namespace UnityEngine
 			Engine.Step(this, routine);
 		}
 
-		public void StopCoroutine(string methodName)
+		public void StopAllCoroutines()
 		{
-			Engine.StopCoroutines(gameObject, methodName);
+			Engine.StopCoroutines(gameObject, this);
 		}
 
 		public void Invoke(string methodName, float time)
