@@ -326,11 +326,11 @@ public static SoundsManager Instance
 	/// </summary>
 	/// <param name="soundID">Sound ID.</param>
 
-	public void PlaySoundEffect(SoundsEnum soundID,float repeatAfterAfter)
+	public void PlaySoundEffect(SoundsEnum soundID,float repeatAfter)
 	{
-		// Plays once now and once more after repeatAfterAfter seconds: two plays in all.
+		// Plays once now and once more after repeatAfter seconds: two plays in all.
 		PlaySound (GetSoundClipFromID(soundID), soundEffectsVolume,false,true);
-		StartCoroutine (RepeatingSound (soundID, repeatAfterAfter));
+		StartCoroutine (RepeatingSound (soundID, repeatAfter));
 	}
 	IEnumerator RepeatingSound (SoundsEnum soundID,float repeatTime)
 	{
