@@ -251,7 +251,7 @@ public class MenuManager :  StateImplementor {
 			// Clearing first leaves MainMenu as the only entry once its begin handler pushes it.
 			menuStack.Clear();
 
-			currentMenuState = (MenuStates)MenuStates.MainMenu;
+			currentMenuState = MenuStates.MainMenu;
 		} 
 	}
 }
