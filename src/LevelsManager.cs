@@ -39,7 +39,6 @@ public class LevelsManager : MonoBehaviour {
 
 	void Awake()
 	{
-		Levels = new List<Level>();
 		levelsContainor = LevelsContainor.LoadFromTextAsset(LevelsXML);
 		Levels = levelsContainor.Levels;
 
